@@ -12,13 +12,15 @@ public static class ContainerSheetNaming
     public const string NAV_BACK_COLUMN = "_nav";
     public const string META_ID_COLUMN = "meta_id";
     public const string META_NAME_COLUMN = "name";
+    // Full-width colon: Excel forbids ':' in sheet names.
+    const char ID_SEPARATOR = '\uFF1A';
 
-    // Sheet name format: "name:fieldId".
+    // Sheet name format: "name：fieldId".
     public static string FormatContainerSheetName(string fieldId, string kind, string fieldName)
     {
         string namePart = (fieldName ?? "").Trim();
         string idPart = (fieldId ?? "").Trim();
-        string idSuffix = idPart.Length > 0 ? ":" + idPart : "";
+        string idSuffix = idPart.Length > 0 ? ID_SEPARATOR + idPart : "";
         int maxNameLen = EXCEL_SHEET_NAME_MAX - idSuffix.Length;
         if (maxNameLen <= 0)
         {
@@ -31,7 +33,7 @@ public static class ContainerSheetNaming
         return namePart + idSuffix;
     }
 
-    // Lookup order: "name:fieldId" primary; then "fieldId kind name" (legacy) for backward compat.
+    // Lookup order: "name：fieldId" primary; then "fieldId kind name" (legacy) for backward compat.
     public static string[] GetSheetNamesForLookup(string fieldId, DpWireType wireType, string fieldName)
     {
         string primary = FormatContainerSheetName(fieldId, null, fieldName ?? "");
@@ -56,7 +58,7 @@ public static class ContainerSheetNaming
         return true;
     }
 
-    // Parse priority: '<name>:<fieldId>' → '<fieldId> (name)' → '(fieldId)' → '<fieldId> <kind> <name>'.
+    // Parse priority: '<name>：<fieldId>' → '<fieldId> (name)' → '(fieldId)' → '<fieldId> <kind> <name>'.
     public static bool TryParseContainerSheetName(string sheetName, out string fieldId, out string kind, out string fieldName)
     {
         fieldId = kind = fieldName = null;
@@ -64,8 +66,8 @@ public static class ContainerSheetNaming
 
         string s = sheetName.Trim();
 
-        // 1) <name>:<fieldId>
-        int colonIdx = s.LastIndexOf(':');
+        // 1) <name>：<fieldId>
+        int colonIdx = s.LastIndexOf(ID_SEPARATOR);
         if (colonIdx >= 0 && colonIdx < s.Length - 1)
         {
             string fid = s.Substring(colonIdx + 1).Trim();
@@ -168,9 +170,12 @@ public static class ContainerSheetNaming
         {
             for (int n = 2; n < 100; n++)
             {
-                string cand = (backupName.Length + 2 <= EXCEL_SHEET_NAME_MAX)
-                    ? $"{backupName}_{n}"
-                    : $"{backupName.Substring(0, EXCEL_SHEET_NAME_MAX - 2)}_{n}";
+                // The number goes before the timestamp, so IsBackupSheet still knows the name.
+                string stem = backupName.Substring(0, backupName.Length - timestamp.Length - 1);
+                string suffix = $"_{n}_{timestamp}";
+                string cand = (stem.Length + suffix.Length <= EXCEL_SHEET_NAME_MAX)
+                    ? stem + suffix
+                    : stem.Substring(0, EXCEL_SHEET_NAME_MAX - suffix.Length) + suffix;
                 if (cand.Length > EXCEL_SHEET_NAME_MAX) cand = cand.Substring(0, EXCEL_SHEET_NAME_MAX);
                 if (!existing.Contains(cand)) { backupName = cand; break; }
             }

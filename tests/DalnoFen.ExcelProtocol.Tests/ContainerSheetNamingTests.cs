@@ -10,28 +10,28 @@ public class ContainerSheetNamingTests
     [Fact]
     public void FormatContainerSheetName_JoinsNameAndIdWithin31Chars()
     {
-        Assert.Equal("drops:1.2", ContainerSheetNaming.FormatContainerSheetName(" 1.2 ", "list", " drops "));
-        Assert.Equal(new string('n', 27) + ":1.2", ContainerSheetNaming.FormatContainerSheetName("1.2", "list", new string('n', 40)));
+        Assert.Equal("drops\uFF1A1.2", ContainerSheetNaming.FormatContainerSheetName(" 1.2 ", "list", " drops "));
+        Assert.Equal(new string('n', 27) + "\uFF1A1.2", ContainerSheetNaming.FormatContainerSheetName("1.2", "list", new string('n', 40)));
         Assert.Equal("drops", ContainerSheetNaming.FormatContainerSheetName(null, "list", "drops"));
         string longId = string.Concat(Enumerable.Repeat("1.", 20));
-        Assert.Equal(":" + longId.Substring(0, 30), ContainerSheetNaming.FormatContainerSheetName(longId, "list", "drops"));
+        Assert.Equal("\uFF1A" + longId.Substring(0, 30), ContainerSheetNaming.FormatContainerSheetName(longId, "list", "drops"));
     }
 
     [Fact]
     public void GetSheetNamesForLookup_GivesPrimaryThenLegacyNames()
     {
-        Assert.Equal(new[] { "drops:1.2", "1.2 list drops", "1.2 lst drops" },
+        Assert.Equal(new[] { "drops\uFF1A1.2", "1.2 list drops", "1.2 lst drops" },
             ContainerSheetNaming.GetSheetNamesForLookup("1.2", DpWireType.LIST, "drops"));
-        Assert.Equal(new[] { "drops:1.2", "1.2 map drops" },
+        Assert.Equal(new[] { "drops\uFF1A1.2", "1.2 map drops" },
             ContainerSheetNaming.GetSheetNamesForLookup("1.2", DpWireType.MAP, "drops"));
-        Assert.Equal(new[] { "drops:1.2" }, ContainerSheetNaming.GetSheetNamesForLookup("1.2", DpWireType.STRUCT, "drops"));
+        Assert.Equal(new[] { "drops\uFF1A1.2" }, ContainerSheetNaming.GetSheetNamesForLookup("1.2", DpWireType.STRUCT, "drops"));
         // Legacy names over 31 characters are left out.
         string name = new string('n', 24);
-        Assert.Equal(new[] { name + ":1.2" }, ContainerSheetNaming.GetSheetNamesForLookup("1.2", DpWireType.SET, name));
+        Assert.Equal(new[] { name + "\uFF1A1.2" }, ContainerSheetNaming.GetSheetNamesForLookup("1.2", DpWireType.SET, name));
     }
 
     [Theory]
-    [InlineData("drops:1.2", "1.2", "list", "drops")]
+    [InlineData("drops\uFF1A1.2", "1.2", "list", "drops")]
     [InlineData("drops (1.2)", "1.2", "list", "drops")]
     [InlineData("(1.2)", "1.2", "list", "")]
     [InlineData("1.2 MAP drops", "1.2", "map", "drops")]
@@ -44,7 +44,7 @@ public class ContainerSheetNamingTests
 
     [Theory]
     [InlineData("  ")]
-    [InlineData("drops:abc")]
+    [InlineData("drops\uFF1Aabc")]
     [InlineData("drops (x1)")]
     [InlineData("1.2 vector drops")]
     [InlineData("1.2 map")]
@@ -62,11 +62,11 @@ public class ContainerSheetNamingTests
         Assert.False(ContainerSheetNaming.IsBackupSheet("b_261211_0130"));
         Assert.False(ContainerSheetNaming.IsBackupSheet(null));
 
-        Assert.True(ContainerSheetNaming.IsContainerSheet("drops:1.2"));
+        Assert.True(ContainerSheetNaming.IsContainerSheet("drops\uFF1A1.2"));
         Assert.False(ContainerSheetNaming.IsContainerSheet("items"));
 
         Assert.True(ContainerSheetNaming.IsMainContentSheet("items"));
-        Assert.False(ContainerSheetNaming.IsMainContentSheet("drops:1.2"));
+        Assert.False(ContainerSheetNaming.IsMainContentSheet("drops\uFF1A1.2"));
         Assert.False(ContainerSheetNaming.IsMainContentSheet("b_items_261211_0130"));
         Assert.False(ContainerSheetNaming.IsMainContentSheet(""));
     }
@@ -86,6 +86,7 @@ public class ContainerSheetNamingTests
             Assert.NotEqual(first.ToUpperInvariant(), second.ToUpperInvariant());
             Assert.True(second.Length <= 31);
             Assert.StartsWith("b_", second);
+            Assert.True(ContainerSheetNaming.IsBackupSheet(second));
         }
     }
 
