@@ -168,10 +168,10 @@ public static class ContainerSheetNaming
         var existing = new HashSet<string>((existingSheetNames ?? Array.Empty<string>()).Where(n => !string.IsNullOrEmpty(n)), StringComparer.OrdinalIgnoreCase);
         if (existing.Count > 0 && existing.Contains(backupName))
         {
+            // The number goes before the timestamp, so IsBackupSheet still knows the name.
+            string stem = BACKUP_PREFIX + orig;
             for (int n = 2; n < 100; n++)
             {
-                // The number goes before the timestamp, so IsBackupSheet still knows the name.
-                string stem = backupName.Substring(0, backupName.Length - timestamp.Length - 1);
                 string suffix = $"_{n}_{timestamp}";
                 string cand = (stem.Length + suffix.Length <= EXCEL_SHEET_NAME_MAX)
                     ? stem + suffix
