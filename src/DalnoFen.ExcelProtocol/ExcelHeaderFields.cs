@@ -16,7 +16,7 @@ public class ExcelHeaderEntry
 
     /// <summary>Column index of this header node.</summary>
     public int Col { get; set; }
-};
+}
 
 /// <summary>
 /// Lightweight Excel header field descriptor carrying only the information
