@@ -158,8 +158,8 @@ public static class ContainerSheetNaming
     {
         string timestamp = DateTime.Now.ToString(BACKUP_DATE_FORMAT);
         // "b_" (2) + orig + "_" (1) + ts (11) <= 31 → orig <= 17
-        int prefixLen = BACKUP_PREFIX.Length + 1 + timestamp.Length;
-        int maxOrigLen = Math.Max(1, EXCEL_SHEET_NAME_MAX - prefixLen);
+        int fixedLen = BACKUP_PREFIX.Length + 1 + timestamp.Length;
+        int maxOrigLen = Math.Max(1, EXCEL_SHEET_NAME_MAX - fixedLen);
         string orig = (originalSheetName ?? "").Trim();
         if (orig.Length > maxOrigLen) orig = orig.Substring(0, maxOrigLen);
         string backupName = BACKUP_PREFIX + orig + "_" + timestamp;
